@@ -1,0 +1,12 @@
+namespace Domain.Common
+{
+    /// <summary>
+    /// Records how the app window was opened.
+    /// </summary>
+    public enum OpenMode
+    {
+        Shortcut,
+        Notification,
+        AppIcon
+    }
+}
