@@ -1,7 +1,5 @@
 using System;
 using System.Windows.Input;
-using DeepL;
-using DeepL.Interfaces;
 using Domain.Common;
 using Domain.Configuration;
 using Domain.Statistics;
@@ -64,7 +62,7 @@ namespace Presentation
       displayWindows.DisplayMainWindow(false);
       // The statistic is published after the window call, so an exception from DisplayMainWindow
       // means no event is recorded.
-      events.Publish(new OpenedStatistic { Mode = OpenMode.NotificationArea });
+      events.Publish(new OpenedStatistic { Mode = OpenMode.AppIcon });
     }
 
     public void PauseForOneHour()
@@ -81,12 +79,12 @@ namespace Presentation
 
     public void Stop()
     {
-      // A fresh dialog on every Stop; the process is shut down only on an explicit Yes, and any
+      // A fresh dialog on every Stop; the process is shut down only on an explicit Ok, and any
       // other result leaves the app running.
       var result = resultDialogFactory.Create();
       result.Display();
 
-      if (result.Result == Presentation.Contracts.Data.DialogResult.Yes) shutdown.Shutdown();
+      if (result.Result == Presentation.Contracts.Data.DialogResult.Ok) shutdown.Shutdown();
     }
 
     private void Save()

@@ -7,6 +7,7 @@ namespace Domain.Common
     {
         Shortcut,
         Notification,
-        AppIcon
+        AppIcon,
+        CopyPopup
     }
 }

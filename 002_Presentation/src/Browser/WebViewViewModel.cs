@@ -2,6 +2,8 @@ using System;
 using System.Threading.Tasks;
 using Domain.Messages;
 using Domain.Statistics;
+using CopyStatistic = Domain.Statistics.CopyStatistic;
+using InsertStatistic = Domain.Statistics.InsertStatistic;
 using Library.Events;
 using Presentation.Contracts.Interfaces;
 using Service.Contracts.Data;

@@ -1,6 +1,7 @@
 using Domain.Configuration;
 using Domain.Messages;
 using Domain.Statistics;
+using OpenedStatistic = Domain.Statistics.OpenedStatistic;
 using Library.Events;
 using Library.Presentation;
 using Presentation.Contracts.Interfaces;

@@ -4,9 +4,9 @@ using System.Reactive.Disposables;
 using System.Reactive.Linq;
 using System.Security;
 using System.Threading.Tasks;
-using DeepL.Interfaces;
 using Domain.Messages;
 using Domain.Statistics;
+using LoggedInStatistic = Domain.Statistics.LoggedInStatistic;
 using Library.Events;
 using Library.Extensions;
 using Library.File;
@@ -81,7 +81,7 @@ namespace Presentation.MainWindow
             Login = new SimpleAsyncCommand<SecureString>(LoginExecute);
             Logout = new SimpleAsyncCommand(LogoutExecute);
             ShowAbout = new SimpleCommand(() => DisplayMainWindowPages?.ShowAbout());
-            ShowDeepLProPage = new SimpleCommand(ShowDeepLProPageExecute);
+            ShowProPage = new SimpleCommand(ShowDeepLProPageExecute);
             ShowFeedback = new SimpleCommand(ShowFeedbackExecute);
             ShowHelp = new SimpleCommand(() => DisplayOnboarding.Display());
             ShowPasswordForgottenPage = new SimpleCommand(ShowPasswordForgottenPageExecute);
@@ -141,10 +141,9 @@ namespace Presentation.MainWindow
         }
 
         /// <summary>
-        /// Always true, whatever LoggedInUser holds. The guard in LogoutExecute therefore never
-        /// returns early.
+        /// Follows LoggedInUser, so LogoutExecute returns early while nobody is signed in.
         /// </summary>
-        public bool IsLoggedIn => true;
+        public bool IsLoggedIn => LoggedInUser?.IsLoggedIn ?? false;
 
         public bool IsLoginOpen
         {
@@ -193,7 +192,7 @@ namespace Presentation.MainWindow
 
         public SimpleCommand ShowFeedback { get; }
 
-        public SimpleCommand ShowDeepLProPage { get; }
+        public SimpleCommand ShowProPage { get; }
 
         public SimpleCommand ShowHelp { get; }
 

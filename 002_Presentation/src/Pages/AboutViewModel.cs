@@ -3,7 +3,7 @@ using System.Windows.Input;
 using Library.File;
 using Library.Presentation;
 using Library.Process;
-using DeepL.Contracts.Interfaces;
+using Presentation.Contracts.Interfaces;
 
 namespace Presentation.Pages
 {

@@ -7,7 +7,6 @@ using Repository.Contracts.Interfaces;
 using Presentation.Contracts.Interfaces;
 using Service.Contracts.Data;
 using Service.Contracts.Interfaces;
-using DeepL.Contracts.Interfaces;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

@@ -1,0 +1,9 @@
+using System;
+
+namespace Library.Events
+{
+    public interface IEventAggregator : IEventPublisher
+    {
+        IObservable<T> Observe<T>();
+    }
+}

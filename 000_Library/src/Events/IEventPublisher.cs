@@ -1,0 +1,7 @@
+namespace Library.Events
+{
+    public interface IEventPublisher
+    {
+        void Publish<T>(T message);
+    }
+}

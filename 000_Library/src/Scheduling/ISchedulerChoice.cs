@@ -1,0 +1,9 @@
+using System.Reactive.Concurrency;
+
+namespace Library.Scheduling
+{
+    public interface ISchedulerChoice
+    {
+        IScheduler MainScheduler { get; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Library.Url
+{
+    public interface IUrl
+    {
+        string FullPathWithQuery { get; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Presentation.Contracts.Interfaces
+{
+    public interface IDisplayFeedbackPrompt
+    {
+        void Close();
+    }
+}
