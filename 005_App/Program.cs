@@ -1,0 +1,140 @@
+using System;
+using System.Configuration;
+using System.Globalization;
+using System.IO;
+using System.Threading;
+using System.Windows.Forms;
+using App.Platform;
+using App.Views;
+using Domain.Configuration;
+using Domain.Configuration.Routing;
+using Library;
+using Library.Events;
+using Library.Scheduling;
+using Localization.Views;
+using Presentation;
+using Presentation.Contracts.Interfaces;
+using Presentation.MainWindow;
+using Presentation.Pages;
+using Repository.Contracts.Exceptions;
+using Service.Account;
+using Service.Settings;
+using Service.Sites;
+using Stubs;
+
+namespace App
+{
+    /// <summary>
+    /// The start: the one place that creates every part once and joins them.
+    /// </summary>
+    internal static class Program
+    {
+        [STAThread]
+        private static int Main(string[] args)
+        {
+            Application.EnableVisualStyles();
+            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+            var appInfo = new AppInfo();
+
+            Routes routes;
+            try
+            {
+                routes = CreateRoutes(appInfo);
+            }
+            catch (RoutesConfigurationException e)
+            {
+                return Fail($"{e.Message}: {e.InnerException?.Message}");
+            }
+
+            var events = new EventAggregator();
+            var timeProvider = new Library.Scheduling.TimeProvider();
+            var settingsRepository = new SettingsRepository(events, timeProvider);
+            Settings settings;
+            try
+            {
+                settings = settingsRepository.GetSettings();
+            }
+            catch (RepositoryException e)
+            {
+                return Fail($"{e.Message} {e.InnerException?.Message}");
+            }
+
+            var logger = new FileLogger(Path.Combine(settingsRepository.Folder, "translator.log"));
+            var uiThread = new Control();
+            _ = uiThread.Handle;
+            var uiDispatcher = new UiDispatcher(uiThread);
+            var schedulers = new SchedulerChoice();
+            var notifyIcon = new NotifyIcon();
+            IShutdown shutdown = new Shutdown(notifyIcon);
+            var externalSites = new ExternalSites(routes);
+            var login = new LoginClient(new SignInServer(Path.Combine(Library.File.Path.ExecutableDirectory, "accounts.json")), settingsRepository);
+            var displayWindows = new DisplayWindows(settingsRepository);
+
+            Property<bool> Flag(Func<UserPreferences, bool> get, Action<UserPreferences, bool> set) =>
+                new Property<bool>(() => get(settings.UserPreferences), value =>
+                {
+                    set(settings.UserPreferences, value);
+                    try
+                    {
+                        settingsRepository.SaveSettings();
+                    }
+                    catch (RepositoryException e)
+                    {
+                        logger.Fatal(e);
+                    }
+                });
+
+            var menuBar = new MenuBarViewModel(externalSites, events, logger, login, shutdown, uiDispatcher,
+                new CloseDialogFactory(Flag(p => p.ExitFromMenuWithoutPrompt, (p, value) => p.ExitFromMenuWithoutPrompt = value)), schedulers)
+            {
+                DisplayOnboarding = new HelpWindow(),
+            };
+            var trayIcon = new TrayIconViewModel(events, displayWindows, settingsRepository, shutdown,
+                new CloseDialogFactory(Flag(p => p.ExitWithoutPrompt, (p, value) => p.ExitWithoutPrompt = value)));
+
+            var mainWindow = new MainForm(menuBar, events,
+                new Page(Texts.page_translator),
+                new Page(Texts.page_translate_document),
+                new Page(Texts.page_settings),
+                new AboutPage(new AboutViewModel(appInfo)),
+                new PrivacyPage(new PrivacyViewModel(routes.PrivacyUrl)));
+            displayWindows.MainWindow = mainWindow;
+
+            mainWindow.Show();
+            TrayIcon.Show(notifyIcon, trayIcon);
+            Application.Run();
+            return 0;
+        }
+
+        private static Routes CreateRoutes(IAppInfo appInfo)
+        {
+            var setting = ConfigurationManager.AppSettings;
+            var config = new UrlRootsConfig
+            {
+                Server = setting["Server"],
+                Address = ToUri(setting["Address"]),
+                AlternateAddress = ToUri(setting["AlternateAddress"]),
+                AuthenticationMode = setting["AuthenticationMode"],
+                Authentication = setting["Authentication"],
+                BrowserAuthentication = setting["BrowserAuthentication"],
+            };
+            config.Verify();
+
+            var roots = new UrlRoots(new UrlRootsSelectorFactory().Create(config));
+            var routesConfig = new RoutesConfig(setting["ApiRoute"], setting["DocTransRoute"], setting["DownloadRoute"],
+                setting["TranslatorRoute"], setting["PrivacyRoute"], setting["FeedbackRoute"], setting["ProRoute"],
+                setting["ProAccountRoute"], setting["StatisticsRoute"], setting["CustomShortcutHelpRoute"]);
+            return new Router(roots, routesConfig, CultureInfo.CurrentUICulture, appInfo.SemanticVersion).Routes;
+        }
+
+        private static Uri ToUri(string value) =>
+            string.IsNullOrWhiteSpace(value) ? null : new Uri(value, UriKind.RelativeOrAbsolute);
+
+        private static int Fail(string message)
+        {
+            Console.Error.WriteLine(message);
+            MessageBox.Show(message, Texts.app_name);
+            return 1;
+        }
+    }
+}
