@@ -16,8 +16,10 @@ using Presentation;
 using Presentation.Contracts.Interfaces;
 using Presentation.MainWindow;
 using Presentation.Pages;
+using Presentation.Pages.Settings;
 using Repository.Contracts.Exceptions;
 using Service.Account;
+using Service.Copy;
 using Service.Settings;
 using Service.Sites;
 using Stubs;
@@ -69,6 +71,10 @@ namespace App
             var externalSites = new ExternalSites(routes);
             var login = new LoginClient(new SignInServer(Path.Combine(Library.File.Path.ExecutableDirectory, "accounts.json")), settingsRepository);
             var displayWindows = new DisplayWindows(settingsRepository);
+            var hotkeyDetector = new HotkeyDetector(settings);
+            var timerFactory = new DispatcherTimerFactory();
+            var settingsViewModel = new SettingsViewModel(timerFactory, settingsRepository, uiDispatcher,
+                new AutoRunRepository(), timeProvider, hotkeyDetector, logger);
 
             Property<bool> Flag(Func<UserPreferences, bool> get, Action<UserPreferences, bool> set) =>
                 new Property<bool>(() => get(settings.UserPreferences), value =>
@@ -95,7 +101,7 @@ namespace App
             var mainWindow = new MainForm(menuBar, events,
                 new Page(Texts.page_translator),
                 new Page(Texts.page_translate_document),
-                new Page(Texts.page_settings),
+                new SettingsPage(settingsViewModel, new SettingsHintDisplayViewModel(timerFactory, settingsViewModel, settings)),
                 new AboutPage(new AboutViewModel(appInfo)),
                 new PrivacyPage(new PrivacyViewModel(routes.PrivacyUrl)));
             displayWindows.MainWindow = mainWindow;

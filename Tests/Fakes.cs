@@ -5,6 +5,7 @@ using Domain.Account;
 using Library.Scheduling;
 using Library.Url;
 using Presentation.Contracts.Interfaces;
+using Repository.Contracts.Interfaces;
 using Service.Account;
 using Service.Contracts.Exceptions;
 using Service.Contracts.Interfaces;
@@ -16,7 +17,7 @@ namespace Tests
         public DateTimeOffset Now { get; set; } = new DateTimeOffset(2026, 12, 13, 10, 0, 0, TimeSpan.Zero);
     }
 
-    internal sealed class Recorder : IDisplayExternalSites, ILogger, IShutdown, IUiDispatcher, IResultDialogFactory
+    internal sealed class Recorder : IDisplayExternalSites, ILogger, IShutdown, IUiDispatcher, IResultDialogFactory, IDispatcherTimerFactory, IAutoRunRepository
     {
         public List<string> Calls { get; } = new List<string>();
 
@@ -37,6 +38,25 @@ namespace Tests
         public void Invoke(Action action) => action();
 
         public IResultDialog Create() => Dialog();
+
+        public IDispatcherTimer Create(TimeSpan interval, Action tick) => new Timer { Interval = interval };
+
+        public bool IsAutorunEnabled() => Calls.Contains("autorun");
+
+        public void EnableAutoRun() => Calls.Add("autorun");
+
+        public void DisableAutoRun() => Calls.Remove("autorun");
+
+        private sealed class Timer : IDispatcherTimer
+        {
+            public TimeSpan Interval { get; set; }
+
+            public void Start() { }
+
+            public void Stop() { }
+
+            public void Restart() { }
+        }
     }
 
     internal sealed class AccountServer : IAccountServer

@@ -51,11 +51,7 @@ namespace App.Platform
 
         void IRestart.Restart()
         {
-            var program = Assembly.GetEntryAssembly().Location;
-            var runtime = Process.GetCurrentProcess().MainModule.FileName;
-            var startInfo = string.Equals(runtime, program, StringComparison.OrdinalIgnoreCase)
-                ? new ProcessStartInfo(program)
-                : new ProcessStartInfo(runtime, "\"" + program + "\"");
+            var startInfo = ProgramCommand.Create();
             startInfo.UseShellExecute = false;
             Process.Start(startInfo)?.Dispose();
             shutdown.Shutdown();

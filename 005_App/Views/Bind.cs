@@ -1,4 +1,6 @@
 using System;
+using System.Collections;
+using System.Collections.Specialized;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Windows.Input;
@@ -62,6 +64,25 @@ namespace App.Views
                     property.SetValue(source, box.Text);
                 }
             };
+        }
+
+        /// <summary>
+        /// Shows the items of an observable collection in a list box and follows its changes.
+        /// </summary>
+        public static void Items(ListBox box, IEnumerable items)
+        {
+            box.DisplayMember = "DisplayName";
+            void Fill()
+            {
+                box.Items.Clear();
+                foreach (var item in items)
+                {
+                    box.Items.Add(item);
+                }
+            }
+
+            Fill();
+            ((INotifyCollectionChanged)items).CollectionChanged += (sender, e) => Fill();
         }
 
         public static ToolStripMenuItem Command(ToolStripMenuItem item, ICommand command)

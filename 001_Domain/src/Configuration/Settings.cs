@@ -30,6 +30,7 @@ namespace Domain.Configuration
         private string downloadFolder;
         private uint hintDisplayTime;
         private bool isHintVisible;
+        private bool isDirectTranslationActive;
         private bool isPrivacyOn;
         private DateTimeOffset? pausedUntil;
         private string preferredTargetLanguage;
@@ -65,9 +66,12 @@ namespace Domain.Configuration
             }
         }
         /// <summary>
-        /// Always reports true, and assigning to it has no effect.
+        /// Whether a double press of the shortcut opens the translator; true unless turned off.
         /// </summary>
-        public bool IsDirectTranslationActive { get => true; set { } }
+        public bool IsDirectTranslationActive {
+            get => isDirectTranslationActive;
+            set => SetAndRaisePropertyChanged(ref isDirectTranslationActive, value);
+        }
 
         public string DownloadFolder {
             get => downloadFolder;
