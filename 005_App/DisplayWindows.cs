@@ -45,7 +45,8 @@ namespace App
                 if (e.PropertyName == nameof(HintViewModel.IsOpen) && !viewModel.IsOpen)
                 {
                     timer.Dispose();
-                    window.Close();
+                    // Closed after the click that closed it has been handled.
+                    window.BeginInvoke(new Action(window.Close));
                 }
             };
 

@@ -13,6 +13,8 @@ using Library.Events;
 using Library.Scheduling;
 using Localization.Views;
 using Presentation;
+using Presentation.Browser;
+using Presentation.Hint;
 using Presentation.Contracts.Interfaces;
 using Presentation.MainWindow;
 using Presentation.Pages;
@@ -71,7 +73,8 @@ namespace App
             var externalSites = new ExternalSites(routes);
             var login = new LoginClient(new SignInServer(Path.Combine(Library.File.Path.ExecutableDirectory, "accounts.json")), settingsRepository);
             var displayWindows = new DisplayWindows(settingsRepository);
-            var hotkeyDetector = new HotkeyDetector(settings);
+            var desktop = new Desktop();
+            var hotkeyDetector = new HotkeyDetector(settings, desktop);
             var timerFactory = new DispatcherTimerFactory();
             var settingsViewModel = new SettingsViewModel(timerFactory, settingsRepository, uiDispatcher,
                 new AutoRunRepository(), timeProvider, hotkeyDetector, logger);
@@ -98,16 +101,26 @@ namespace App
             var trayIcon = new TrayIconViewModel(events, displayWindows, settingsRepository, shutdown,
                 new CloseDialogFactory(Flag(p => p.ExitWithoutPrompt, (p, value) => p.ExitWithoutPrompt = value)));
 
+            var translatorPage = new TranslatorPage();
+            var translationRequestHandler = new TranslationRequestHandler(displayWindows, translatorPage);
+            translatorPage.ApplyCopyHandler = new WebViewViewModel(desktop, events, translatorPage, new Platform.TextWriter(desktop),
+                translationRequestHandler, displayWindows, uiDispatcher);
+            _ = new CopyDetector(hotkeyDetector, settings, translationRequestHandler, timeProvider);
+
             var mainWindow = new MainForm(menuBar, events,
-                new Page(Texts.page_translator),
+                translatorPage,
                 new Page(Texts.page_translate_document),
                 new SettingsPage(settingsViewModel, new SettingsHintDisplayViewModel(timerFactory, settingsViewModel, settings)),
                 new AboutPage(new AboutViewModel(appInfo)),
                 new PrivacyPage(new PrivacyViewModel(routes.PrivacyUrl)));
             displayWindows.MainWindow = mainWindow;
+            displayWindows.CreateHint = request => new HintViewModel(settingsRepository, hotkeyDetector, events,
+                new HintSettingsViewModel(settingsRepository, displayWindows, mainWindow, request.ProcessInfo),
+                translationRequestHandler, request);
 
             mainWindow.Show();
             TrayIcon.Show(notifyIcon, trayIcon);
+            desktop.Listen();
             Application.Run();
             return 0;
         }
