@@ -8,6 +8,7 @@ using App.Platform;
 using App.Views;
 using Domain.Configuration;
 using Domain.Configuration.Routing;
+using Domain.Messages;
 using Library;
 using Library.Events;
 using Library.Scheduling;
@@ -22,6 +23,7 @@ using Presentation.Pages.Settings;
 using Repository.Contracts.Exceptions;
 using Service.Account;
 using Service.Copy;
+using Service.DocumentTranslation;
 using Service.Settings;
 using Service.Sites;
 using Stubs;
@@ -109,7 +111,8 @@ namespace App
 
             var mainWindow = new MainForm(menuBar, events,
                 translatorPage,
-                new Page(Texts.page_translate_document),
+                new DocumentPage(new DocumentTranslationViewModel(events, settingsRepository,
+                    new DocumentTranslator(new DocumentServer()), timeProvider, schedulers), events),
                 new SettingsPage(settingsViewModel, new SettingsHintDisplayViewModel(timerFactory, settingsViewModel, settings)),
                 new AboutPage(new AboutViewModel(appInfo)),
                 new PrivacyPage(new PrivacyViewModel(routes.PrivacyUrl)));
@@ -120,6 +123,11 @@ namespace App
 
             mainWindow.Show();
             TrayIcon.Show(notifyIcon, trayIcon);
+            if (args.Length > 0)
+            {
+                events.Publish(new TranslateFile(Path.GetFullPath(args[0])));
+            }
+
             desktop.Listen();
             Application.Run();
             return 0;

@@ -1,6 +1,5 @@
 using System;
 using System.Drawing;
-using System.Linq;
 using System.Security;
 using System.Windows.Forms;
 using Domain.Messages;
@@ -33,7 +32,7 @@ namespace App.Views
             this.privacyPage = privacyPage;
 
             Text = Texts.app_name;
-            ClientSize = new Size(900, 600);
+            ClientSize = new Size(980, 600);
             StartPosition = FormStartPosition.CenterScreen;
 
             foreach (var page in new[] { translatorPage, documentPage, settingsPage, aboutPage, privacyPage })
@@ -48,6 +47,10 @@ namespace App.Views
             Controls.Add(CreateMenuBar(menu, events));
             menu.DisplayMainWindowPages = this;
             ShowTranslator();
+
+            AllowDrop = true;
+            DragEnter += (sender, e) => e.Effect = e.Data.GetDataPresent(DataFormats.FileDrop) ? DragDropEffects.Copy : DragDropEffects.None;
+            DragDrop += (sender, e) => Array.ForEach((string[])e.Data.GetData(DataFormats.FileDrop), file => events.Publish(new FileDropped(file)));
         }
 
         public void ShowTranslator() => ShowPage(translatorPage);
