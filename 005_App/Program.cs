@@ -2,6 +2,7 @@ using System;
 using System.Configuration;
 using System.Globalization;
 using System.IO;
+using System.Reactive.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using App.Platform;
@@ -26,6 +27,7 @@ using Service.Copy;
 using Service.DocumentTranslation;
 using Service.Settings;
 using Service.Sites;
+using Service.Update;
 using Stubs;
 
 namespace App
@@ -72,6 +74,7 @@ namespace App
             var schedulers = new SchedulerChoice();
             var notifyIcon = new NotifyIcon();
             IShutdown shutdown = new Shutdown(notifyIcon);
+            IRestart restart = new Restart(shutdown);
             var externalSites = new ExternalSites(routes);
             var login = new LoginClient(new SignInServer(Path.Combine(Library.File.Path.ExecutableDirectory, "accounts.json")), settingsRepository);
             var displayWindows = new DisplayWindows(settingsRepository);
@@ -120,6 +123,18 @@ namespace App
             displayWindows.CreateHint = request => new HintViewModel(settingsRepository, hotkeyDetector, events,
                 new HintSettingsViewModel(settingsRepository, displayWindows, mainWindow, request.ProcessInfo),
                 translationRequestHandler, request);
+
+            events.Observe<DocumentTranslationCompleted>().Take(1).ObserveOn(schedulers.MainScheduler)
+                  .Subscribe(_ => new FeedbackPromptWindow(externalSites).Show());
+            var updateCheck = new UpdateCheck(new UpdateServer(), appInfo, restart);
+            mainWindow.Shown += async (sender, e) =>
+            {
+                var notice = await updateCheck.CheckAsync();
+                if (notice != null)
+                {
+                    mainWindow.ShowNotice(notice);
+                }
+            };
 
             mainWindow.Show();
             TrayIcon.Show(notifyIcon, trayIcon);

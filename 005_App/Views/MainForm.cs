@@ -16,6 +16,7 @@ namespace App.Views
     public sealed class MainForm : Form, IDisplayMainWindowPages
     {
         private readonly Panel pageHost = new Panel { Dock = DockStyle.Fill };
+        private readonly FlowLayoutPanel notice = new FlowLayoutPanel { Dock = DockStyle.Top, AutoSize = true, Visible = false, BackColor = Color.LightYellow };
         private readonly Control translatorPage;
         private readonly Control documentPage;
         private readonly Control settingsPage;
@@ -44,6 +45,7 @@ namespace App.Views
 
             Controls.Add(pageHost);
             Controls.Add(CreateLoginPanel(menu, events));
+            Controls.Add(notice);
             Controls.Add(CreateMenuBar(menu, events));
             menu.DisplayMainWindowPages = this;
             ShowTranslator();
@@ -51,6 +53,16 @@ namespace App.Views
             AllowDrop = true;
             DragEnter += (sender, e) => e.Effect = e.Data.GetDataPresent(DataFormats.FileDrop) ? DragDropEffects.Copy : DragDropEffects.None;
             DragDrop += (sender, e) => Array.ForEach((string[])e.Data.GetData(DataFormats.FileDrop), file => events.Publish(new FileDropped(file)));
+        }
+
+        /// <summary>
+        /// Shows the new version notice under the menu bar.
+        /// </summary>
+        public void ShowNotice(NewVersionNotificationViewModel viewModel)
+        {
+            notice.Controls.Add(new Label { Text = viewModel.Text, AutoSize = true, Anchor = AnchorStyles.Left });
+            notice.Controls.Add(Bind.Command(new Button { Text = Texts.notice_restart, AutoSize = true }, viewModel.Restart));
+            notice.Visible = true;
         }
 
         public void ShowTranslator() => ShowPage(translatorPage);
