@@ -163,7 +163,7 @@ namespace Presentation.MainWindow
             set
             {
                 SetAndRaisePropertyChanged(ref loggedInUser, value);
-                // Raised on every set, because IsLoggedIn is said to depend on the user.
+                // Raised on every set, because IsLoggedIn depends on the user.
                 RaisePropertyChanged(nameof(IsLoggedIn));
             }
         }
