@@ -37,7 +37,7 @@ namespace Library.Url
         {
             if (string.IsNullOrEmpty(subPath))
             {
-                return new Url(path, Authentication, query.Parameters);
+                return this;
             }
 
             return new Url(path.TrimEnd('/') + "/" + subPath.TrimStart('/'), Authentication, query.Parameters);
