@@ -40,13 +40,23 @@ namespace App
             var window = new HintWindow(viewModel);
             var timer = new Timer { Interval = (int)settingsRepository.GetSettings().HintDisplayTime };
             timer.Tick += (sender, e) => viewModel.IsOpen = false;
+            var isWindowClosed = false;
+            // Closed through its own frame, the hint is no longer open either.
+            window.FormClosed += (sender, e) =>
+            {
+                isWindowClosed = true;
+                viewModel.IsOpen = false;
+            };
             viewModel.PropertyChanged += (sender, e) =>
             {
                 if (e.PropertyName == nameof(HintViewModel.IsOpen) && !viewModel.IsOpen)
                 {
                     timer.Dispose();
-                    // Closed after the click that closed it has been handled.
-                    window.BeginInvoke(new Action(window.Close));
+                    if (!isWindowClosed)
+                    {
+                        // Closed after the click that closed it has been handled.
+                        window.BeginInvoke(new Action(window.Close));
+                    }
                 }
             };
 
