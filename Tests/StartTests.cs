@@ -4,6 +4,7 @@ using System.Security;
 using Domain.Configuration;
 using Library;
 using Library.Events;
+using Newtonsoft.Json;
 using Presentation;
 using Presentation.Contracts.Data;
 using Presentation.Contracts.Interfaces;
@@ -156,6 +157,14 @@ namespace Tests
             tray.Stop();
             Assert.Contains("shutdown", recorder.Calls);
             Assert.True(Repository().GetSettings().UserPreferences.ExitWithoutPrompt);
+        }
+
+        [Fact]
+        public void OpenedStatisticWritesItsModeInLowerCase()
+        {
+            var json = JsonConvert.SerializeObject(new Domain.Messages.OpenedStatistic { Mode = Domain.Messages.OpenMode.AppIcon });
+
+            Assert.Contains("\"type\":\"appicon\"", json);
         }
 
         private sealed class NoWindows : IDisplayWindows

@@ -1,3 +1,4 @@
+using System.Runtime.Serialization;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Serialization;
 
@@ -8,11 +9,11 @@ namespace Domain.Messages
     /// </summary>
     public enum OpenMode
     {
-        [JsonProperty("shortcut")]
+        [EnumMember(Value = "shortcut")]
         Shortcut,
-        [JsonProperty("notification")]
+        [EnumMember(Value = "notification")]
         Notification,
-        [JsonProperty("appicon")]
+        [EnumMember(Value = "appicon")]
         AppIcon
     }
 }
