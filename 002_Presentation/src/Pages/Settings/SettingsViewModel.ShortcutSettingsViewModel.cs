@@ -134,9 +134,9 @@ namespace Presentation.Pages.Settings
         else 
         {
           var upper = char.ToUpper(value[0], CultureInfo.InvariantCulture);
-          // Anything other than a letter or digit becomes '\0'. It is not in the table, so the
-          // detector key is left unchanged while the box shows '\0'.
-          shortcut = char.IsLetterOrDigit(upper) ? upper : '\0';
+          // Anything other than a letter or digit keeps the previous character, so the box and
+          // the detector key stay as they were.
+          shortcut = char.IsLetterOrDigit(upper) ? upper : shortcut;
         }
 
         if (shortcut is null)
