@@ -54,8 +54,10 @@ namespace Presentation.Browser
             // The process may already have exited. Any error counts as "not Explorer".
             try
             {
-                var process = Process.GetProcessById(activeWindow.ActiveWindowProcessId);
-                return process.ProcessName == explorerProcessName;
+                using (var process = Process.GetProcessById(activeWindow.ActiveWindowProcessId))
+                {
+                    return process.ProcessName == explorerProcessName;
+                }
             }
             catch
             {

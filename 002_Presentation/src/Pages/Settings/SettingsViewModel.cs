@@ -262,8 +262,12 @@ namespace Presentation.Pages.Settings
 
     private IEnumerable<ProcessInfo> EvaluteCurrentProcesses()
     {
-      // Keeps only responding processes that have a main window, and never this app.
-      return Process.GetProcesses().Where(proc => proc.Responding   // proc.MainWindowTitle.Length != 0 undesired because of custom window title
+      // Keeps only responding processes that have a main window, and never this app. Every
+      // enumerated process is disposed once the list is made.
+      var processes = Process.GetProcesses();
+      try
+      {
+        return processes.Where(proc => proc.Responding   // proc.MainWindowTitle.Length != 0 undesired because of custom window title
                                                                     // On some operating systems is the user name not accessible, so no filter is set to avoid collecting only a few privileged processes
                                                                     &&
                                                                     proc.MainWindowHandle != IntPtr.Zero
@@ -271,7 +275,13 @@ namespace Presentation.Pages.Settings
                                                                     proc.Id != this.currentProcessId)
                                          .Select(proc => new ProcessInfo(proc.Id))
                                          .Distinct()
-                                         .Where(procInfo => procInfo.IsCurrentProcess && !this.settings.IsProcessBlacklisted(procInfo));
+                                         .Where(procInfo => procInfo.IsCurrentProcess && !this.settings.IsProcessBlacklisted(procInfo)).ToList();
+      }
+      finally
+      {
+        foreach (var process in processes)
+          process.Dispose();
+      }
     }
 
     private void OnIsVisibleChangedExecute(bool visible)
