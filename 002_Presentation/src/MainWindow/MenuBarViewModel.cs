@@ -72,8 +72,7 @@ namespace Presentation.MainWindow
 
             // Taken once here, and after that kept current through LoginChanged.
             loggedInUser = this.login.CurrentUser;
-            // This handler is never detached, not even in Dispose, so the login service keeps this
-            // instance alive.
+            // Detached again in Dispose.
             this.login.LoginChanged += LoginChanged;
 
             CloseApp = new SimpleCommand(CloseAppExecute);
@@ -344,6 +343,7 @@ namespace Presentation.MainWindow
         public void Dispose()
         {
             disposables.Dispose();
+            login.LoginChanged -= LoginChanged;
         }
     }
 }
