@@ -52,6 +52,7 @@ namespace App
                 if (e.PropertyName == nameof(HintViewModel.IsOpen) && !viewModel.IsOpen)
                 {
                     timer.Dispose();
+                    viewModel.Dispose();
                     if (!isWindowClosed)
                     {
                         // Closed after the click that closed it has been handled.

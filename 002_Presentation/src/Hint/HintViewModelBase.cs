@@ -11,7 +11,7 @@ namespace Presentation.Hint
     /// Base for hint view models. It keeps the long and short hint texts in step with the
     /// quick-translation setting.
     /// </summary>
-    public class HintViewModelBase : ViewModelBase
+    public class HintViewModelBase : ViewModelBase, IDisposable
     {
         private readonly Settings settings;
         private readonly IHotkeyDetector hotkeyDetector;
@@ -24,7 +24,7 @@ namespace Presentation.Hint
             this.settings = settings ?? throw new ArgumentNullException(nameof(settings));
             this.hotkeyDetector = hotkeyDetector ?? throw new ArgumentNullException(nameof(hotkeyDetector));
 
-            // The handler is never detached, so the settings object keeps this view model alive.
+            // Detached again in Dispose.
             this.settings.PropertyChanged += SettingsPropertyChanged;
 
             SetHintText();
@@ -69,6 +69,11 @@ namespace Presentation.Hint
                 SetHintText();
                 SetHintTextSmall();
             }
+        }
+
+        public void Dispose()
+        {
+            settings.PropertyChanged -= SettingsPropertyChanged;
         }
     }
 }
