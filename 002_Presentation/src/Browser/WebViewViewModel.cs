@@ -19,7 +19,7 @@ namespace Presentation.Browser
 		private readonly ITranslatorBridge javascriptBridge;
 		private readonly ITextWriter textWriter;
 		private readonly ITranslationRequestHandler translationRequestHandler;
-		private readonly IUiDispatcher uIDispatcher;
+		private readonly IUiDispatcher uiDispatcher;
 		private ITranslationRequest lastTranslationRequest;
 		private bool canPaste;
 
@@ -30,7 +30,7 @@ namespace Presentation.Browser
 			ITextWriter textWriter,
 			ITranslationRequestHandler translationRequestHandler,
 			IDisplayWindows displayWindows,
-			IUiDispatcher uIDispatcher)
+			IUiDispatcher uiDispatcher)
 		{
 			if (activeWindowListener == null)
 			{
@@ -43,7 +43,7 @@ namespace Presentation.Browser
 			this.textWriter = textWriter ?? throw new ArgumentNullException(nameof(textWriter));
 			this.translationRequestHandler = translationRequestHandler ?? throw new ArgumentNullException(nameof(translationRequestHandler));
 			this.displayWindows = displayWindows ?? throw new ArgumentNullException(nameof(displayWindows));
-			this.uIDispatcher = uIDispatcher ?? throw new ArgumentNullException(nameof(uIDispatcher));
+			this.uiDispatcher = uiDispatcher ?? throw new ArgumentNullException(nameof(uiDispatcher));
 
 			// PasteDisabled only ever turns pasting off; only a new non-preliminary request turns
 			// it back on.
@@ -69,7 +69,7 @@ namespace Presentation.Browser
 
 		public void CopyToClipboard(TranslatedText translatedText)
 		{
-			uIDispatcher.Invoke(() => textWriter.WriteToClipboard(translatedText, lastTranslationRequest));
+			uiDispatcher.Invoke(() => textWriter.WriteToClipboard(translatedText, lastTranslationRequest));
 			eventPublisher.Publish(new CopyStatistic());
 		}
 
@@ -102,7 +102,7 @@ namespace Presentation.Browser
 
 		public void Paste(TranslatedText translatedText)
 		{
-			uIDispatcher.Invoke(() =>
+			uiDispatcher.Invoke(() =>
 			{
 				// The insert statistic is published and the main window closed only when the write
 				// succeeded.

@@ -42,7 +42,7 @@ namespace Presentation.Pages.Settings
     private readonly ISettingsRepository settingsRepository;
     private readonly IDispatcherTimer startActivationTimer;
     private readonly IDispatcherTimer saveSettingsTimer;
-    private readonly IUiDispatcher uIDispatcher;
+    private readonly IUiDispatcher uiDispatcher;
     private readonly IAutoRunRepository autoRunRepository;
     private readonly ITimeProvider timeProvider;
     private readonly IHotkeyDetector hotkeyDetector;
@@ -52,7 +52,7 @@ namespace Presentation.Pages.Settings
 
     public SettingsViewModel(IDispatcherTimerFactory dispatcherTimerFactory,
                              ISettingsRepository settingsRepository,
-                             IUiDispatcher uIDispatcher,
+                             IUiDispatcher uiDispatcher,
                              IAutoRunRepository autoRunRepository,
                              ITimeProvider timeProvider,
                              IHotkeyDetector hotkeyDetector,
@@ -60,7 +60,7 @@ namespace Presentation.Pages.Settings
     {
       _ = dispatcherTimerFactory ?? throw new ArgumentNullException(nameof(dispatcherTimerFactory));
       this.settingsRepository = settingsRepository ?? throw new ArgumentNullException(nameof(settingsRepository));
-      this.uIDispatcher = uIDispatcher ?? throw new ArgumentNullException(nameof(uIDispatcher));
+      this.uiDispatcher = uiDispatcher ?? throw new ArgumentNullException(nameof(uiDispatcher));
       this.autoRunRepository = autoRunRepository ?? throw new ArgumentNullException(nameof(autoRunRepository));
       this.timeProvider = timeProvider ?? throw new ArgumentNullException(nameof(timeProvider)); ;
       this.logger = logger;
@@ -297,7 +297,7 @@ namespace Presentation.Pages.Settings
       // Process enumeration runs off the UI thread. The collection is updated only on the
       // dispatcher and only if enumeration succeeded, so a failed scan leaves the list as it was.
       Task.Run(() => new HashSet<ProcessInfo>(EvaluteCurrentProcesses()))
-          .ContinueWith(task => this.uIDispatcher.Invoke(() =>
+          .ContinueWith(task => this.uiDispatcher.Invoke(() =>
                                                          {
                                                            UpdateCurrentProcesses(task.Result);
                                                          }),
