@@ -62,7 +62,7 @@ namespace Presentation.Pages.Settings
       this.settingsRepository = settingsRepository ?? throw new ArgumentNullException(nameof(settingsRepository));
       this.uiDispatcher = uiDispatcher ?? throw new ArgumentNullException(nameof(uiDispatcher));
       this.autoRunRepository = autoRunRepository ?? throw new ArgumentNullException(nameof(autoRunRepository));
-      this.timeProvider = timeProvider ?? throw new ArgumentNullException(nameof(timeProvider)); ;
+      this.timeProvider = timeProvider ?? throw new ArgumentNullException(nameof(timeProvider));
       this.logger = logger;
       // May be null. SaveSettings then skips writing the hotkey, but the ShortcutSettingsViewModel
       // constructor throws on null.
@@ -260,7 +260,7 @@ namespace Presentation.Pages.Settings
       }
     }
 
-    private IEnumerable<ProcessInfo> EvaluteCurrentProcesses()
+    private IEnumerable<ProcessInfo> EvaluateCurrentProcesses()
     {
       // Keeps only responding processes that have a main window, and never this app. Every
       // enumerated process is disposed once the list is made.
@@ -296,7 +296,7 @@ namespace Presentation.Pages.Settings
     {
       // Process enumeration runs off the UI thread. The collection is updated only on the
       // dispatcher and only if enumeration succeeded, so a failed scan leaves the list as it was.
-      Task.Run(() => new HashSet<ProcessInfo>(EvaluteCurrentProcesses()))
+      Task.Run(() => new HashSet<ProcessInfo>(EvaluateCurrentProcesses()))
           .ContinueWith(task => this.uiDispatcher.Invoke(() =>
                                                          {
                                                            UpdateCurrentProcesses(task.Result);
