@@ -46,11 +46,9 @@ namespace Domain.Common
 
             int yearComparison = Year.CompareTo(other.Year);
 
-            int result = yearComparison == 0
+            return yearComparison == 0
                 ? Value.CompareTo(other.Value)
                 : yearComparison;
-
-            return result;
         }
 
         public bool Equals(Month other)

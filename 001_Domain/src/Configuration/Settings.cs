@@ -236,7 +236,7 @@ namespace Domain.Configuration
         /// </summary>
         public void Reactivate()
         {
-            PausedUntil = (DateTimeOffset)DateTime.MinValue.ToUniversalTime();
+            PausedUntil = DateTime.MinValue.ToUniversalTime();
             DeactivatedUntilRestart = false;
         }
 

@@ -1,5 +1,4 @@
 using System;
-using System.Threading.Tasks;
 using Domain.Messages;
 using Domain.Statistics;
 using CopyStatistic = Domain.Statistics.CopyStatistic;
@@ -89,7 +88,7 @@ namespace Presentation.Browser
 			lastTranslationRequest = e.TranslationRequest;
 			// The apply button is switched off right after; TranslationReady later sets it from
 			// CanPaste.
-			Task _ = javascriptBridge.SetApplyButtonStatusAsync(false);
+			_ = javascriptBridge.SetApplyButtonStatusAsync(false);
 		}
 
 		private void PasteDisabled(object sender, EventArgs e)

@@ -28,7 +28,7 @@ namespace Presentation.Hint
             // flags.
             var parts = Enumerable
                 .Where(modifiers.Keys, mod => modifier.HasFlag(mod))
-                .Select(mod => new { mod, res = modifiers.TryGetValue(mod, out var v) ? (true, v) : (false, (string)null) })
+                .Select(mod => new { mod, res = modifiers.TryGetValue(mod, out var v) ? (true, v) : (false, null) })
                 .Where(e => e.res.Item1)
                 .Select(e => e.res.Item2);
 

@@ -225,8 +225,7 @@ namespace Presentation.MainWindow
             var resultDialog = resultDialogFactory.Create();
             resultDialog.Display();
 
-            var doShutdown = resultDialog.Result == DialogResult.Ok;
-            if (doShutdown)
+            if (resultDialog.Result == DialogResult.Ok)
             {
                 shutdown.Shutdown();
             }

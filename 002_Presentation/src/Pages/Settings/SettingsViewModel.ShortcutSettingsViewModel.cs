@@ -144,12 +144,10 @@ namespace Presentation.Pages.Settings
 
         if (shortcut != null)
         {
-              char c = shortcut.GetValueOrDefault();
-          var converted = converter.Convert(c);
+          var converted = converter.Convert(shortcut.Value);
           if (converted != null)
           {
-            Key k = converted.GetValueOrDefault();
-            hotkeyDetector.Key = k;
+            hotkeyDetector.Key = converted.Value;
           }
         }
 
