@@ -119,7 +119,7 @@ namespace Domain.Configuration
 
         public DateTimeOffset? PausedUntil {
             // Recomputed from the remaining time; once the pause is over it reads as null.
-            get => (RemainingPause > TimeSpan.FromSeconds(0)) ? timeProvider.Now + RemainingPause : (DateTimeOffset?)null;
+            get => (RemainingPause > TimeSpan.Zero) ? timeProvider.Now + RemainingPause : (DateTimeOffset?)null;
             private set {
                 // Null is stored as MinValue, which lies in the past and therefore reads as no
                 // pause.
@@ -138,7 +138,7 @@ namespace Domain.Configuration
         /// <summary>
         /// Zero when no pause is set or the end time has passed.
         /// </summary>
-        private TimeSpan RemainingPause => (pausedUntil.HasValue && ((pausedUntil.Value - timeProvider.Now) > TimeSpan.FromSeconds(0))) ? (pausedUntil.Value - timeProvider.Now) : TimeSpan.FromMilliseconds(0);
+        private TimeSpan RemainingPause => (pausedUntil.HasValue && ((pausedUntil.Value - timeProvider.Now) > TimeSpan.Zero)) ? (pausedUntil.Value - timeProvider.Now) : TimeSpan.Zero;
 
         public string UserEMail {
             get => userEMail;
