@@ -81,10 +81,10 @@ namespace Presentation
     {
       // A fresh dialog on every Stop; the process is shut down only on an explicit Ok, and any
       // other result leaves the app running.
-      var result = resultDialogFactory.Create();
-      result.Display();
+      var resultDialog = resultDialogFactory.Create();
+      resultDialog.Display();
 
-      if (result.Result == Presentation.Contracts.Data.DialogResult.Ok) shutdown.Shutdown();
+      if (resultDialog.Result == Presentation.Contracts.Data.DialogResult.Ok) shutdown.Shutdown();
     }
 
     private void Save()

@@ -33,9 +33,9 @@ namespace Presentation.Hint
                 .Select(e => e.res.Item2);
 
             // A key the converter cannot show becomes "?". Ctrl with such a key gives "Ctrl+?".
-            var mkey = converter.Convert(key)?.ToString() ?? fallback;
+            var keyText = converter.Convert(key)?.ToString() ?? fallback;
 
-            return string.Join(separator, Enumerable.Concat(parts, new[] { mkey }));
+            return string.Join(separator, Enumerable.Concat(parts, new[] { keyText }));
         }
     }
 }
