@@ -19,7 +19,7 @@ namespace Domain.Statistics
         /// Captured once in UTC when the event object is created.
         /// </summary>
         public DateTime Time { get; } = DateTime.UtcNow;
-        public System.Guid UserId { get; set; }
+        public Guid UserId { get; set; }
         public ClientInformation ClientInformation { get; } = new ClientInformation();
 
         public override string ToString()

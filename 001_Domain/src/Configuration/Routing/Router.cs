@@ -1,5 +1,6 @@
 using Domain.Common;
 using Library.Url;
+using System.Collections.Generic;
 using System.Globalization;
 
 namespace Domain.Configuration.Routing
@@ -130,7 +131,7 @@ namespace Domain.Configuration.Routing
         /// </summary>
         private class DeepLProUrlQuery : UrlQuery
         {
-            private static readonly System.Collections.Generic.IReadOnlyDictionary<string, string> queryParameters = new System.Collections.Generic.Dictionary<string, string>
+            private static readonly IReadOnlyDictionary<string, string> queryParameters = new Dictionary<string, string>
             {
                 ["utm_source"] = "win_app",
                 ["utm_medium"] = "banner",
@@ -139,7 +140,7 @@ namespace Domain.Configuration.Routing
 
             public DeepLProUrlQuery()
             {
-                foreach (System.Collections.Generic.KeyValuePair<string, string> param in queryParameters)
+                foreach (KeyValuePair<string, string> param in queryParameters)
                 {
                     AddParameter(param.Key, param.Value);
                 }

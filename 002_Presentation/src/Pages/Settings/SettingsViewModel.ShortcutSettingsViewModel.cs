@@ -19,7 +19,7 @@ namespace Presentation.Pages.Settings
     private char? shortcut;
     private bool isCustomHotkeyActive;
 
-    private static readonly Service.Contracts.Data.Key defaultHotkey = Service.Contracts.Data.Key.C;
+    private static readonly Key defaultHotkey = Key.C;
     private static readonly ModifierKey defaultModifier = ModifierKey.Control;
     public ShortcutSettingsViewModel(IHotkeyDetector hotkeyDetector)
     {
@@ -27,7 +27,7 @@ namespace Presentation.Pages.Settings
       SetShortcut();
       // Ctrl+C with no other modifier counts as the default. Anything else is shown as a custom
       // hotkey.
-      var isDefaultHotkey = IsControlActive && !IsAltActive && !IsShiftActive && this.hotkeyDetector.Key == Service.Contracts.Data.Key.C;
+      var isDefaultHotkey = IsControlActive && !IsAltActive && !IsShiftActive && this.hotkeyDetector.Key == Key.C;
       IsCustomHotkeyActive = !isDefaultHotkey;
     }
     void SetShortcut()
