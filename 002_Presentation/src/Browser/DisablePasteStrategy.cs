@@ -18,7 +18,7 @@ namespace Presentation.Browser
         /// <summary>
         /// Starts with an empty handler, so the event can be raised without a null check.
         /// </summary>
-        public event EventHandler<EventArgs> PasteDisabled = (e, i) => { };
+        public event EventHandler<EventArgs> PasteDisabled = (sender, e) => { };
 
         public DisablePasteStrategy(IActiveWindowListener activeWindowListener)
         {

@@ -50,7 +50,7 @@ namespace Presentation.Browser
 			this.javascriptBridge.TranslationReady += TranslationReady;
 			// The bridge's arguments are ignored; every request only publishes a
 			// ChooseFileToTranslate message.
-			this.javascriptBridge.TranslationRequested += (e, i) => eventPublisher.Publish(new ChooseFileToTranslate());
+			this.javascriptBridge.TranslationRequested += (sender, e) => eventPublisher.Publish(new ChooseFileToTranslate());
 			this.translationRequestHandler.TranslationHandled += TranslationHandled;
 		}
 
